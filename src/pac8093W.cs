@@ -234,7 +234,7 @@ namespace pac8093WNet
             // Each ASCII byte becomes two UTF-16 bytes before decoding. Unused zero bytes in the
             // buffer are not trimmed and come back as '\0' characters, so the string can carry
             // trailing nulls.
-            return System.Text.UnicodeEncoding.Unicode.GetString(System.Text.Encoding.Convert(System.Text.Encoding.ASCII, System.Text.Encoding.Unicode, b), 0, b.Length);
+            return System.Text.UnicodeEncoding.Unicode.GetString(System.Text.Encoding.Convert(System.Text.Encoding.ASCII, System.Text.Encoding.Unicode, b));
         }
 
 

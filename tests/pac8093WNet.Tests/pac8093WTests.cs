@@ -29,9 +29,10 @@ namespace pac8093WNet.Tests
             Assert.Equal(0, pac8093W.Init(0));
             Assert.True(pac8093W.FirmwareVersion(0) > 0);
             Assert.True(pac8093W.LibVersion() > 0);
-            // The build date ("Mmm dd yyyy") followed by '\0' characters up to 16 characters.
+            // The build date ("Mmm dd yyyy") followed by '\0' characters: one character for each
+            // byte of the 32-byte buffer.
             string date = pac8093W.LibDate();
-            Assert.Equal(16, date.Length);
+            Assert.Equal(32, date.Length);
             Assert.Matches(@"^[A-Z][a-z]{2} [ \d]\d \d{4}\0+$", date);
         }
 
