@@ -16,7 +16,7 @@ namespace pac8093WNet
         /// cannot be found, that first call throws DllNotFoundException rather than returning a
         /// status.
         /// </summary>
-        private class LANNOTRA
+        private class NativeMethods
         {
              [DllImport("pac_i8093W.dll")]
              public static extern Int16 pac_i8093W_GetFirmwareVersion(Int32 Slot);
@@ -78,7 +78,7 @@ namespace pac8093WNet
         /// <param name="slot">Slot number of i8093W card from which to read the firmware version number.</param>
         public static Int16 FirmwareVersion(int slot)
         {
-            return LANNOTRA.pac_i8093W_GetFirmwareVersion(slot);
+            return NativeMethods.pac_i8093W_GetFirmwareVersion(slot);
         }
         /// <summary>
         /// This function gets the library version of the i-8093W.
@@ -86,7 +86,7 @@ namespace pac8093WNet
         public static Int16 LibVersion()
         {
 
-            return LANNOTRA.pac_i8093W_GetLibVersion();
+            return NativeMethods.pac_i8093W_GetLibVersion();
         }
         /// <summary>
         /// This function gets the library date.
@@ -97,7 +97,7 @@ namespace pac8093WNet
             // pinned only for the duration of the call, so the native side must not keep the
             // pointer.
             byte[] libVer = new byte[32];
-            LANNOTRA.pac_i8093W_GetLibDate(libVer);
+            NativeMethods.pac_i8093W_GetLibDate(libVer);
             return AscArr2Str(libVer);
         }
         /// <summary>
@@ -108,7 +108,7 @@ namespace pac8093WNet
         {
             // The slot number is passed through unchanged, and the native status is returned
             // without being checked.
-            return LANNOTRA.pac_i8093W_Init(slot);
+            return NativeMethods.pac_i8093W_Init(slot);
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace pac8093WNet
         ///                                  3-Up/down.</param>
         public static Int16 SetChannelMode(int Slot, int Channel, Int16 Mode)
         {
-             return LANNOTRA.pac_i8093W_SetMode(Slot, Channel, Mode);
+             return NativeMethods.pac_i8093W_SetMode(Slot, Channel, Mode);
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace pac8093WNet
         /// </summary>
         public static Int16 ReadChannelMode(int Slot, int Channel, ref Int16 Mode)
         {
-            return LANNOTRA.pac_i8093W_GetMode(Slot, Channel, ref Mode);
+            return NativeMethods.pac_i8093W_GetMode(Slot, Channel, ref Mode);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace pac8093WNet
         {
             // The native call writes the XOR register bits described above into XorReg, and the
             // status is returned separately.
-            return LANNOTRA.pac_i8093W_GetXOR(Slot, Channel, ref XorReg);
+            return NativeMethods.pac_i8093W_GetXOR(Slot, Channel, ref XorReg);
         }
         /// <summary>
         /// This function to set the index XOR status of i-8093W card.
@@ -161,7 +161,7 @@ namespace pac8093WNet
         ///                        bit4   : Multiplication flag register.</param>
         public static Int16 SetXor(int Slot, int Channel, Int16 XorReg)
         {
-            return LANNOTRA.pac_i8093W_SetXOR(Slot, Channel, XorReg);
+            return NativeMethods.pac_i8093W_SetXOR(Slot, Channel, XorReg);
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace pac8093WNet
         public static Int16 ReadEncoder(int Slot, int Channel, ref Int32 EncoderVal)
         {
             // The count is signed 32-bit, so readings above 2147483647 arrive as negative numbers.
-            return LANNOTRA.pac_i8093W_Read32BitEncoder(Slot, Channel, ref EncoderVal);
+            return NativeMethods.pac_i8093W_Read32BitEncoder(Slot, Channel, ref EncoderVal);
         }
         /// <summary>
         /// This function to reset the 32 bit encoder pulse value.
@@ -184,7 +184,7 @@ namespace pac8093WNet
         {
            // This wrapper is void, so the native call's Int16 result is not passed on and the
            // caller gets no status for the reset.
-           LANNOTRA.pac_i8093W_ResetEncoder(Slot, Channel);
+           NativeMethods.pac_i8093W_ResetEncoder(Slot, Channel);
         }
         /// <summary>
         /// This function to read the level status of A_/B_/C_ LINE.
@@ -203,7 +203,7 @@ namespace pac8093WNet
 
         public static Int16 ReadLineStatus(int Slot, int Channel, ref Int32 A_Status, ref Int32 B_Status, ref Int32 C_Status)
         {
-            return LANNOTRA.pac_i8093W_GetLineStatus(Slot, Channel, ref A_Status, ref B_Status, ref C_Status);
+            return NativeMethods.pac_i8093W_GetLineStatus(Slot, Channel, ref A_Status, ref B_Status, ref C_Status);
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace pac8093WNet
         {
             // This wrapper is void, so only C_Status reaches the caller and the native call's
             // Int16 result is not passed on.
-            LANNOTRA.pac_i8093W_GetIndex(Slot, Channel, ref C_Status);
+            NativeMethods.pac_i8093W_GetIndex(Slot, Channel, ref C_Status);
         }
        
 

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the native driver library pac_i8093W.dll and the i-8093W card behind it, with no
- * hardware. It exports the twelve functions that pac8093W.LANNOTRA declares and keeps the card's
+ * hardware. It exports the twelve functions that pac8093W.NativeMethods declares and keeps the card's
  * state in memory: slots 0 to 7, each with channels 0 to 2. Two extra exports, stub_i8093W_Turn
  * and stub_i8093W_SetLines, are the stand-in's own: tests and tries use them to do what a
  * turning encoder would do to the card.
