@@ -96,9 +96,9 @@ namespace pac8093WNet
             // The native call writes the date text into this fixed 32-byte buffer. The array is
             // pinned only for the duration of the call, so the native side must not keep the
             // pointer.
-            byte[] libVer = new byte[32];
-            NativeMethods.pac_i8093W_GetLibDate(libVer);
-            return AscArr2Str(libVer);
+            byte[] libDate = new byte[32];
+            NativeMethods.pac_i8093W_GetLibDate(libDate);
+            return AscArr2Str(libDate);
         }
         /// <summary>
         /// This function is used to select the working i-8093W card on the PCI BUS.
