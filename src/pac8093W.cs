@@ -247,8 +247,7 @@ namespace pac8093WNet
             // The buffer is decoded as little-endian UTF-16, two bytes per character, so a 32-byte
             // buffer yields 16 characters. With an odd length, the last lone byte cannot form a
             // character and is decoded as a replacement character.
-            System.Text.UnicodeEncoding u = new System.Text.UnicodeEncoding();
-            return u.GetString(buffer, 0, buffer.Length);
+            return new System.Text.UnicodeEncoding().GetString(buffer, 0, buffer.Length);
         }
 
        
